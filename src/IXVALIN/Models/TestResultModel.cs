@@ -1,0 +1,25 @@
+using Newtonsoft.Json;
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace IXVALIN.DataModel
+{
+    public class TestResultModel
+    {
+        public int TestId { get; set; }
+
+        public int TotalQue { get; set; }
+
+        public int Attempted { get; set; }
+
+        public int Marks { get; set; }
+
+        public DateTime Date { get; set; }
+
+        public string Status { get; set; }
+
+        public string UserId { get; set; }
+
+        public string rank { get; set; }
+    }
+}
