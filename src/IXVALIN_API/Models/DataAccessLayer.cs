@@ -2052,7 +2052,7 @@ public List<FreeNotification> GetFreeActiveNotifications()
             return null;
         }
 
-        public (decimal? FinalPrice, string Message) CalculateDiscountedPrice(string couponCode, decimal originalPrice)
+        public (decimal? discountedPrice, string message) CalculateDiscountedPrice(string couponCode, decimal originalPrice)
         {
             using (SqlConnection conn = new SqlConnection(connectionString))
             using (SqlCommand cmd = new SqlCommand("sp_CalculateDiscountedPrice", conn))
