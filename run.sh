@@ -61,7 +61,7 @@ start_host() {
     (cd "$RUN/host" && exec fastcgi-mono-server4 /applications=/:"$ROOT/src/IXVALIN" /socket=tcp:127.0.0.1:9000 \
         > "$RUN/host.log" 2>&1) &
     echo $! >> "$RUN/pids"
-    nginx -p "$ROOT" -c stubs/nginx.conf &
+    nginx -p "$ROOT" -c stubs/nginx.conf > "$RUN/nginx.log" 2>&1 &
     echo $! >> "$RUN/pids"
     until curl -sf -o /dev/null http://127.0.0.1:8080/api/GetActiveSliders; do sleep 1; done
 }
