@@ -49,8 +49,10 @@ start_mail() {
             -keyout "$keys/smtp.key" -out "$keys/smtp.csr" 2>/dev/null
         openssl x509 -req -in "$keys/smtp.csr" -CA "$keys/ca.crt" -CAkey "$keys/ca.key" -CAcreateserial -days 365 \
             -extfile <(echo 'subjectAltName=DNS:smtp.gmail.com') -out "$keys/smtp.crt" 2>/dev/null
+    fi
+    if ! cmp -s "$keys/ca.crt" /usr/local/share/ca-certificates/ixvalin-local-ca.crt; then
         cp "$keys/ca.crt" /usr/local/share/ca-certificates/ixvalin-local-ca.crt
-        update-ca-certificates --fresh > /dev/null
+        update-ca-certificates --fresh > /dev/null 2>&1
     fi
     MAIL_DIR=$RUN/mail TLS_KEY=$keys/smtp.key TLS_CERT=$keys/smtp.crt node stubs/smtp/server.js > "$RUN/smtp.log" 2>&1 &
     echo $! >> "$RUN/pids"
