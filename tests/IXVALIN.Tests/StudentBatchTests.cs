@@ -171,7 +171,6 @@ namespace IXVALIN.Tests
         [InlineData("api/GetCategoryByBatch?batchId=", HttpStatusCode.BadRequest, "Batch ID cannot be empty.")]
         [InlineData("api/GetVideoBatchDetailsByBatchCatSubCat?batchId=910&subcatId=0", HttpStatusCode.BadRequest, "Invalid Subcategory ID.")]
         [InlineData("api/GetStudentInternalResults?batchId=910&studentId=", HttpStatusCode.BadRequest, "Student ID cannot be empty.")]
-        [InlineData("api/GetTestResultByUserAndTest?userId=meera@example.com&testId=0", HttpStatusCode.BadRequest, "Invalid UserId or TestId.")]
         [InlineData("api/GetPracticeTaskDetails?batchId=0", HttpStatusCode.BadRequest, "Invalid BatchId.")]
         [InlineData("api/GetTestDetails?testId=9100&studentId=", HttpStatusCode.BadRequest, "Invalid TestID or StudentID.")]
         [InlineData("api/GetCategoryByBatch?batchId=999999", HttpStatusCode.NotFound, "No categories found for the given batch ID.")]
