@@ -1226,8 +1226,8 @@ END //
 CREATE PROCEDURE sp_CalculateDiscountedPrice(IN CouponCode VARCHAR(50), IN OriginalPrice DECIMAL(10,2))
 BEGIN
     IF EXISTS (SELECT 1 FROM tbl_Coupon c WHERE c.coupon_code = CouponCode AND c.status = 1 AND c.expiry_date >= NOW()) THEN
-        SELECT GREATEST(0, IF(c.discount_in = 'Percentage', OriginalPrice - OriginalPrice * c.discount_value / 100,
-                OriginalPrice - c.discount_value)) AS FinalPrice,
+        SELECT CAST(GREATEST(0, IF(c.discount_in = 'Percentage', OriginalPrice - OriginalPrice * c.discount_value / 100,
+                OriginalPrice - c.discount_value)) AS DECIMAL(10,2)) AS FinalPrice,
             'Coupon applied successfully.' AS Message
         FROM tbl_Coupon c WHERE c.coupon_code = CouponCode;
     ELSE

@@ -21,7 +21,7 @@ namespace IXVALIN.Tests
 
         public static void Sql(string sql)
         {
-            using var con = new MySqlConnection("Server=127.0.0.1;Database=ixvalin;User ID=ixvalin;Password=ixvalin;AllowUserVariables=true");
+            using var con = new MySqlConnection("Server=127.0.0.1;Database=ixvalin;User ID=ixvalin;Password=ixvalin");
             con.Open();
             new MySqlCommand(sql, con).ExecuteNonQuery();
         }
