@@ -43,7 +43,8 @@ start_mail() {
     grep -q ' smtp.gmail.com$' /etc/hosts || echo '127.0.0.1 smtp.gmail.com' >> /etc/hosts
     if [ ! -e "$keys/smtp.crt" ]; then
         mkdir -p "$keys"
-        openssl req -x509 -newkey rsa:2048 -nodes -days 365 -subj '/CN=IXVALIN local CA' \
+        # A new name each time: Mono's cert-sync files a CA under its name and drops the old one of that name.
+        openssl req -x509 -newkey rsa:2048 -nodes -days 365 -subj "/CN=IXVALIN local CA $(date +%s%N)" \
             -keyout "$keys/ca.key" -out "$keys/ca.crt" 2>/dev/null
         openssl req -newkey rsa:2048 -nodes -subj '/CN=smtp.gmail.com' \
             -keyout "$keys/smtp.key" -out "$keys/smtp.csr" 2>/dev/null
