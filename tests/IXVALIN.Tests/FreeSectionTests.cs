@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Net;
-using System.Text.Json;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -18,9 +17,6 @@ namespace IXVALIN.Tests
                 INSERT INTO tbl_SubCategory (Id, SubCategory_Name, SubCategory_Picture) VALUES (951, 'HTML', 'html.png'), (952, 'CSS', 'css.png'), (953, 'Retired', 'old.png');");
         }
 
-        static string[] Titles(JsonElement list, string property = "Title") =>
-            list.EnumerateArray().Select(item => item.GetProperty(property).GetString()).ToArray();
-
         [Fact]
         public async Task Free_videos_all_active_their_subcategories_and_one_subcategorys_videos()
         {
@@ -28,11 +24,11 @@ namespace IXVALIN.Tests
                 (1, 951, 'Tags', 'tags.mp4', 1), (1, 952, 'Selectors', 'selectors.mp4', 1), (1, 951, 'Frames', 'frames.mp4', 0), (1, 953, 'Blink', 'blink.mp4', 0)");
 
             var (_, all) = await Service.Get("api/GetAllFreeActiveVideos");
-            Assert.Equal(new[] { "Tags", "Selectors" }, Titles(all));
+            Assert.Equal(new[] { "Tags", "Selectors" }, Service.Strings(all, "Title"));
             var (_, subcategories) = await Service.Get("api/GetSubCategoriesInFreeVideos");
-            Assert.Equal(new[] { "HTML", "CSS" }, Titles(subcategories, "SubCategoryName"));
+            Assert.Equal(new[] { "HTML", "CSS" }, Service.Strings(subcategories, "SubCategoryName"));
             var (_, html) = await Service.Get("api/GetFreeVideosBySubCategory?subCatId=951");
-            Assert.Equal(new[] { "Tags" }, Titles(html));
+            Assert.Equal(new[] { "Tags" }, Service.Strings(html, "Title"));
         }
 
         [Fact]
@@ -42,9 +38,9 @@ namespace IXVALIN.Tests
                 INSERT INTO tbl_Free_Video (Catid, Subcatid, PlaylistId, title, status) VALUES (1, 951, 961, 'Tags', 1), (1, 952, 961, 'Old tags', 0), (1, 952, 962, 'Elsewhere', 1)");
 
             var (_, playlists) = await Service.Get("api/GetActivePlaylists");
-            Assert.Equal(new[] { "Web basics" }, Titles(playlists, "PlaylistName"));
+            Assert.Equal(new[] { "Web basics" }, Service.Strings(playlists, "PlaylistName"));
             var (_, videos) = await Service.Get("api/GetVideosByPlaylistId?playlistId=961");
-            Assert.Equal(new[] { "Tags" }, Titles(videos));
+            Assert.Equal(new[] { "Tags" }, Service.Strings(videos, "Title"));
         }
 
         [Fact]
@@ -67,7 +63,7 @@ namespace IXVALIN.Tests
             var (_, tests) = await Service.Get("api/GetFreeTestsWithStatusOne");
             Assert.Equal(0.25, Assert.Single(tests.EnumerateArray()).GetProperty("NegativeMark").GetDouble());
             var (_, questions) = await Service.Get("api/GetFreeTestQuestionsByTestId?testId=971");
-            Assert.Equal(new[] { "Tag for a link?" }, Titles(questions, "Question"));
+            Assert.Equal(new[] { "Tag for a link?" }, Service.Strings(questions, "Question"));
 
             var (_, first) = await Service.Post("api/InsertFreeAnswer", new { UserId = "kiran", Ans = "<a>", QuestionId = 1, EntryDate = "2026-03-05T10:00:00", IsActive = true, TestId = 971 });
             var (_, second) = await Service.Post("api/InsertFreeAnswer", new { UserId = "kiran", Ans = "<p>", QuestionId = 1, EntryDate = "2026-03-05T10:01:00", IsActive = true, TestId = 971 });
@@ -94,7 +90,7 @@ namespace IXVALIN.Tests
 
             var (_, notifications) = await Service.Get("api/GetFreeActiveNotifications");
 
-            Assert.Equal(new[] { "Live class Friday" }, Titles(notifications, "NotificationTitle"));
+            Assert.Equal(new[] { "Live class Friday" }, Service.Strings(notifications, "NotificationTitle"));
         }
 
         [Theory]

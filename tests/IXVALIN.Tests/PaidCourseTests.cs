@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Net;
-using System.Text.Json;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -24,14 +23,11 @@ namespace IXVALIN.Tests
                 INSERT INTO tbl_Paid_Chapter (Id, CourseId, ChapterName) VALUES (981, 981, 'Regression'), (982, 981, 'Clustering');");
         }
 
-        static string[] Names(JsonElement list, string property) =>
-            list.EnumerateArray().Select(item => item.GetProperty(property).GetString()).ToArray();
-
         [Fact]
         public async Task The_catalogue_lists_active_courses_details_with_the_instructor_and_a_subcategorys_courses()
         {
             var (_, active) = await Service.Get("api/GetActivePaidCourses");
-            Assert.Equal(new[] { "Machine Learning A-Z" }, Names(active, "CourseName"));
+            Assert.Equal(new[] { "Machine Learning A-Z" }, Service.Strings(active, "CourseName"));
 
             var (_, details) = await Service.Get("api/GetCourseDetails/981");
             Assert.Equal("Dr. Iyer", details.GetProperty("Name").GetString());
@@ -39,9 +35,9 @@ namespace IXVALIN.Tests
             Assert.Equal(2999m, details.GetProperty("DiscountPrice").GetDecimal());
 
             var (_, subcategories) = await Service.Get("api/GetAllSubcategories");
-            Assert.Contains("Machine Learning", Names(subcategories, "SubCategoryName"));
+            Assert.Contains("Machine Learning", Service.Strings(subcategories, "SubCategoryName"));
             var (_, bySubcategory) = await Service.Get("api/GetPaidCoursesBySubCategoryId?subCategoryId=981");
-            Assert.Equal(new[] { "Machine Learning A-Z", "Retired course" }, Names(bySubcategory, "CourseName"));
+            Assert.Equal(new[] { "Machine Learning A-Z", "Retired course" }, Service.Strings(bySubcategory, "CourseName"));
         }
 
         [Fact]
@@ -50,9 +46,9 @@ namespace IXVALIN.Tests
             Service.Sql("INSERT INTO tbl_Paid_Video (CourseId, ChapterId, VideoTitle, VideoPath) VALUES (981, 981, 'Linear regression', '/videos/lr.mp4'), (981, 982, 'K-means', '/videos/km.mp4')");
 
             var (_, chapters) = await Service.Get("api/GetChaptersByCourseId/981");
-            Assert.Equal(new[] { "Regression", "Clustering" }, Names(chapters, "ChapterName"));
+            Assert.Equal(new[] { "Regression", "Clustering" }, Service.Strings(chapters, "ChapterName"));
             var (_, videos) = await Service.Get("api/GetVideosByCourseAndChapter/981/981");
-            Assert.Equal(new[] { "/videos/lr.mp4" }, Names(videos, "VideoPath"));
+            Assert.Equal(new[] { "/videos/lr.mp4" }, Service.Strings(videos, "VideoPath"));
             var (_, instructor) = await Service.Get("api/GetInstructorById/981");
             Assert.Equal("Dr. Iyer", instructor.GetProperty("Name").GetString());
         }
@@ -63,9 +59,9 @@ namespace IXVALIN.Tests
             Service.Sql("INSERT INTO tbl_Paid_Notes (CourseId, ChapterId, Title, NotesType, NotesContent) VALUES (981, 981, 'LR notes', 'text', 'y = mx + c'), (981, 982, 'K-means notes', 'pdf', '/notes/km.pdf')");
 
             var (_, byCourse) = await Service.Get("api/GetNotesByCourseId/981");
-            Assert.Equal(new[] { "Regression", "Clustering" }, Names(byCourse, "ChapterName"));
+            Assert.Equal(new[] { "Regression", "Clustering" }, Service.Strings(byCourse, "ChapterName"));
             var (_, byChapter) = await Service.Get("api/GetNotesByCourseAndChapter/981/982");
-            Assert.Equal(new[] { "/notes/km.pdf" }, Names(byChapter, "NotesContent"));
+            Assert.Equal(new[] { "/notes/km.pdf" }, Service.Strings(byChapter, "NotesContent"));
         }
 
         [Fact]
@@ -74,7 +70,7 @@ namespace IXVALIN.Tests
             Service.Sql("INSERT INTO tbl_Paid_Test (Id, CourseId, ChapterId, TestName, TotalQuestions, NegativeMarking, TotalMarks) VALUES (981, 981, 981, 'Regression test', 10, 0.25, 10)");
 
             var (_, testChapters) = await Service.Get("api/GetTestChaptersByCourse/981");
-            Assert.Equal(new[] { "Regression" }, Names(testChapters, "ChapterName"));
+            Assert.Equal(new[] { "Regression" }, Service.Strings(testChapters, "ChapterName"));
             var (_, tests) = await Service.Get("api/GetTestsByChapter/981");
             Assert.Equal(0.25m, Assert.Single(tests.EnumerateArray()).GetProperty("NegativeMarking").GetDecimal());
 

@@ -40,6 +40,10 @@ namespace IXVALIN.Tests
             return (response.StatusCode, text.Length == 0 ? default : JsonDocument.Parse(text).RootElement.Clone());
         }
 
+        // One string property of each item of a JSON list
+        public static string[] Strings(JsonElement list, string property) =>
+            list.EnumerateArray().Select(item => item.GetProperty(property).GetString()).ToArray();
+
         // The messages that the mail stand-in saved for this recipient
         public static string[] MailsTo(string address)
         {
