@@ -1111,11 +1111,11 @@ END //
 
 -- Purchases
 
--- The courses the user has bought: only active payments that have not expired count
+-- The courses the user has bought: only successful (status 1), active payments that have not expired count
 CREATE PROCEDURE sp_Paid_GetCourseIdsByEmail(IN Email VARCHAR(200))
 BEGIN
     SELECT DISTINCT p.courseid FROM tbl_Payment p
-    WHERE p.userid = Email AND p.active_status = 1 AND p.expiry_date >= NOW()
+    WHERE p.userid = Email AND p.status = 1 AND p.active_status = 1 AND p.expiry_date >= NOW()
     ORDER BY p.courseid;
 END //
 

@@ -66,13 +66,14 @@ namespace IXVALIN.Tests
         }
 
         [Fact]
-        public async Task Only_active_unexpired_payments_count_as_courses_bought()
+        public async Task Only_successful_active_unexpired_payments_count_as_courses_bought()
         {
             string email = $"{NewId()}@example.com";
             Service.Sql($@"INSERT INTO tbl_Payment (courseid, payment_id, payment_amount, userid, payment_date, purchased_course_id, status, expiry_date, active_status, discount_amount, course_amount, purchased_date) VALUES
                 (11, '{NewId()}', 1, '{email}', NOW(), 11, 1, '2099-01-01', 1, 0, 1, NOW()),
                 (12, '{NewId()}', 1, '{email}', NOW(), 12, 1, '2020-01-01', 1, 0, 1, NOW()),
-                (13, '{NewId()}', 1, '{email}', NOW(), 13, 1, '2099-01-01', 0, 0, 1, NOW())");
+                (13, '{NewId()}', 1, '{email}', NOW(), 13, 1, '2099-01-01', 0, 0, 1, NOW()),
+                (14, '{NewId()}', 1, '{email}', NOW(), 14, 0, '2099-01-01', 1, 0, 1, NOW())");
 
             var (status, courses) = await Service.Post($"api/GetCourseIdByEmail?email={email}");
 
