@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
@@ -13,11 +14,11 @@ namespace IXVALIN.Tests
     {
         static string NewEmail() => $"{Guid.NewGuid():N}@example.com";
 
-        static async Task<string> Register(string email, string password = "s3cret")
+        static async Task<string> Register(string email, string password = "s3cret", string name = "Kiran Rao")
         {
             var (status, body) = await Service.Post("api/RegisterStudent", new
             {
-                Name = "Kiran Rao", College = "City College", CourseBranch = "CSE", Year = "3",
+                Name = name, College = "City College", CourseBranch = "CSE", Year = "3",
                 MobileNo = "9000000001", Password = password, EmailID = email, Gender = "M"
             });
             Assert.Equal(HttpStatusCode.OK, status);
@@ -25,47 +26,42 @@ namespace IXVALIN.Tests
         }
 
         [Fact]
-        public async Task A_registered_student_is_found_by_email_and_mailed_the_login()
+        public async Task A_registered_student_is_found_by_email_and_mailed_the_login_without_the_password()
         {
             string email = NewEmail();
 
-            Assert.Equal("Student registered successfully.", await Register(email));
+            Assert.Equal("Student registered successfully.", await Register(email, name: "Kiran <Rao>"));
 
             var (status, users) = await Service.Get($"api/GetUserByEmail?email={email}");
             Assert.Equal(HttpStatusCode.OK, status);
             var user = Assert.Single(users.EnumerateArray());
-            Assert.Equal("Kiran Rao", user.GetProperty("Name").GetString());
+            Assert.Equal("Kiran <Rao>", user.GetProperty("Name").GetString());
             Assert.Equal("CSE", user.GetProperty("Course_Branch").GetString());
             var mail = Assert.Single(Service.MailsTo(email));
             Assert.Contains("Subject: Registration Successful", mail);
-            Assert.Contains("<strong>Password:</strong> s3cret", mail);
+            Assert.Contains("Hello <strong>Kiran &lt;Rao&gt;</strong>", mail);
+            Assert.DoesNotContain("s3cret", mail);
         }
 
         [Fact]
-        public async Task A_password_is_changed()
+        public async Task A_verification_code_is_mailed_not_returned_and_changes_the_password_once()
         {
             string email = NewEmail();
             await Register(email);
-
-            var (status, body) = await Service.Post($"api/UpdatePasswordByStudentId?studentId={email}&newPassword=n3w-pass");
-
-            Assert.Equal(HttpStatusCode.OK, status);
-            Assert.Equal("Password updated successfully.", body.GetString());
-        }
-
-        [Fact]
-        public async Task The_verification_code_mailed_is_the_one_returned()
-        {
-            string email = NewEmail();
-            await Register(email);
+            string update = $"api/UpdatePasswordByStudentId?studentId={email}&newPassword=n3w-pass";
 
             var (status, body) = await Service.Post($"api/SendVerificationCode?email={email}");
 
             Assert.Equal(HttpStatusCode.OK, status);
-            int code = body.GetProperty("VerificationCode").GetInt32();
-            Assert.InRange(code, 100000, 999999);
+            Assert.Equal("Verification code sent to your email.", body.GetString());
             string mail = Assert.Single(Service.MailsTo(email), m => m.Contains("Subject: Your Verification Code"));
-            Assert.Equal(code.ToString(), Regex.Match(mail, "<div class='verification-code'>(\\d+)</div>").Groups[1].Value);
+            int code = int.Parse(Regex.Match(mail, "<div class='verification-code'>(\\d+)</div>").Groups[1].Value);
+            foreach (string wrong in new[] { update, $"{update}&verificationCode={code + 1}" })
+                Assert.Equal("Invalid verification code.", (await Service.Post(wrong)).Body.GetString());
+            (status, body) = await Service.Post($"{update}&verificationCode={code}");
+            Assert.Equal(HttpStatusCode.OK, status);
+            Assert.Equal("Password updated successfully.", body.GetString());
+            Assert.Equal(HttpStatusCode.BadRequest, (await Service.Post($"{update}&verificationCode={code}")).Status);
         }
 
         [Fact]
@@ -92,10 +88,10 @@ namespace IXVALIN.Tests
             string email = NewEmail();
             int adminMails = Service.MailsTo("admin@brightpath.example").Length;
 
-            var (status, _) = await Service.Post("api/InsertEnquiry", new { Name = "Neha", Mobile = "9000000002", Email = email, Message = "Fees?" });
+            var (status, _) = await Service.Post("api/InsertEnquiry", new { Name = "Neha", Mobile = "9000000002", Email = email, Message = "Fees <b>now</b>?" });
 
             Assert.Equal(HttpStatusCode.OK, status);
-            Assert.Contains(Service.MailsTo("admin@brightpath.example"), m => m.Contains(email));
+            Assert.Contains(Service.MailsTo("admin@brightpath.example"), m => m.Contains(email) && m.Contains("Fees &lt;b&gt;now&lt;/b&gt;?"));
             Assert.Equal(adminMails + 1, Service.MailsTo("admin@brightpath.example").Length);
             Assert.Contains("Subject: Thank You for Your Enquiry", Assert.Single(Service.MailsTo(email)));
         }
@@ -105,7 +101,7 @@ namespace IXVALIN.Tests
         {
             string email = NewEmail();
 
-            var (status, body) = await Service.Post("api/ReceptionEnquiry", new { FullName = "Rahul", Email = email, PhoneNumber = "9000000003", TrainingName = "civil" });
+            var (status, body) = await Service.Post("api/ReceptionEnquiry", new { FullName = "Rahul <Rao>", Email = email, PhoneNumber = "9000000003", TrainingName = "civil" });
 
             Assert.Equal(HttpStatusCode.OK, status);
             var links = body.GetProperty("pdfLinks").EnumerateArray().Select(l => l.GetString()).ToArray();
@@ -114,6 +110,7 @@ namespace IXVALIN.Tests
             string mail = Assert.Single(Service.MailsTo(email));
             Assert.Contains("Subject: Welcome to Brightpath | civil", mail);
             Assert.Contains("https://drive.google.com/file/d/CIVIL_PDF_FILE_ID/view", mail);
+            Assert.Contains("Hi <strong>Rahul &lt;Rao&gt;</strong>", mail);
         }
 
         [Fact]
@@ -173,7 +170,8 @@ namespace IXVALIN.Tests
             string student = NewEmail();
             Service.Sql("DELETE FROM tbl_Feedback WHERE course_id IN (9401, 9402)");
 
-            await Service.Post($"api/AddFeedback?studentId={student}&name=Kiran&description=Great&star_count=5&courseid=9401");
+            var image = new MultipartFormDataContent { { new ByteArrayContent(new byte[] { 1, 2, 3 }), "file", "kiran.png" } };
+            await Service.Post($"api/AddFeedback?studentId={student}&name=Kiran&description=Great&star_count=5&courseid=9401", image);
             await Service.Post($"api/AddFeedback?studentId={student}&name=Kiran&description=Other&star_count=2&courseid=9402");
 
             var (status, body) = await Service.Post("api/GetActiveFeedbacks?courseId=9401");
@@ -181,6 +179,7 @@ namespace IXVALIN.Tests
             var feedback = Assert.Single(body.EnumerateArray());
             Assert.Equal("Great", feedback.GetProperty("Description").GetString());
             Assert.Equal(5, feedback.GetProperty("star_count").GetInt32());
+            Assert.Equal("/Content/Uploads/FeedbackImages/kiran.png", feedback.GetProperty("Image").GetString());
         }
 
         [Fact]
@@ -192,7 +191,7 @@ namespace IXVALIN.Tests
                 (Service.Post("api/RegisterStudent", new { Name = "No email", MobileNo = "1", Password = "p" }), HttpStatusCode.BadRequest, "Invalid input data."),
                 (Service.Post("api/CertificateApplied/Insert", new { Name = "No email" }), HttpStatusCode.BadRequest, "Invalid input data."),
                 (Service.Post("api/AddFeedback?studentId=&name=x&description=x&star_count=1&courseid=1"), HttpStatusCode.BadRequest, "StudentID and Name are required."),
-                (Service.Post("api/UpdatePasswordByStudentId?studentId=nobody@example.com&newPassword=x"), HttpStatusCode.NotFound, "Student ID not found."),
+                (Service.Post("api/UpdatePasswordByStudentId?studentId=nobody@example.com&newPassword=x&verificationCode=123456"), HttpStatusCode.BadRequest, "Invalid verification code."),
                 (Service.Post("api/SendVerificationCode?email=nobody@example.com"), HttpStatusCode.NotFound, "Email not found."),
                 (Service.Get("api/GetUserByEmail?email=nobody@example.com"), HttpStatusCode.NotFound, "No user found for the given email."),
                 (Service.Get("api/GetEventBySecretKey?secretKey=no-such-key"), HttpStatusCode.NotFound, "No event found for the provided secret key."),

@@ -34,7 +34,7 @@ namespace IXVALIN.Tests
         {
             var request = new HttpRequestMessage(method, url);
             if (body != null)
-                request.Content = JsonContent.Create(body);
+                request.Content = body as HttpContent ?? JsonContent.Create(body);
             var response = await Http.SendAsync(request);
             string text = await response.Content.ReadAsStringAsync();
             return (response.StatusCode, text.Length == 0 ? default : JsonDocument.Parse(text).RootElement.Clone());

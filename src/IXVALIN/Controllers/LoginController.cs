@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -23,6 +25,8 @@ namespace IXVALIN.Controllers
     {
         DataAccessLayer data = new DataAccessLayer();
         private readonly DataAccessLayer db = new DataAccessLayer();
+        // The last code mailed to each email by SendVerificationCode, until it changes that student's password
+        private static readonly ConcurrentDictionary<string, int> verificationCodes = new ConcurrentDictionary<string, int>(StringComparer.OrdinalIgnoreCase);
 
         [Route("api/GetStudentBatch")]
         public HttpResponseMessage GetStudentBatch(string email)
@@ -170,10 +174,10 @@ namespace IXVALIN.Controllers
             <p>Hello Admin,</p>
             <p>A new enquiry has been received with the following details:</p>
             <ul>
-                <li><strong>Name:</strong> <span class='highlight'>{enquiry.Name}</span></li>
-                <li><strong>Mobile:</strong> <span class='highlight'>{enquiry.Mobile}</span></li>
-                <li><strong>Email:</strong> <span class='highlight'>{enquiry.Email}</span></li>
-                <li><strong>Message:</strong> <span class='highlight'>{enquiry.Message}</span></li>
+                <li><strong>Name:</strong> <span class='highlight'>{WebUtility.HtmlEncode(enquiry.Name)}</span></li>
+                <li><strong>Mobile:</strong> <span class='highlight'>{WebUtility.HtmlEncode(enquiry.Mobile)}</span></li>
+                <li><strong>Email:</strong> <span class='highlight'>{WebUtility.HtmlEncode(enquiry.Email)}</span></li>
+                <li><strong>Message:</strong> <span class='highlight'>{WebUtility.HtmlEncode(enquiry.Message)}</span></li>
             </ul>
         </div>
         <div class='footer'>
@@ -184,7 +188,7 @@ namespace IXVALIN.Controllers
 </html>";
 
 
-                    SendEmail(recipientEmail, subject, body);
+                    bool emailsSent = SendEmail(recipientEmail, subject, body);
 
                     // Send confirmation email to the enquirer
                     string confirmationSubject = "Thank You for Your Enquiry";
@@ -268,7 +272,7 @@ namespace IXVALIN.Controllers
     <div class='email-container'>
         <div class='header'>Thank You for Your Enquiry!</div>
         <div class='content'>
-            <p>Dear <strong>{enquiry.Name}</strong>,</p>
+            <p>Dear <strong>{WebUtility.HtmlEncode(enquiry.Name)}</strong>,</p>
             <p>Thank you for reaching out to <strong>Brightpath Academy Pvt. Ltd.</strong>!</p>
             <p>
                 We have received your enquiry and will get back to you as soon as possible. 
@@ -302,10 +306,11 @@ namespace IXVALIN.Controllers
 </html>";
 
 
-                    SendEmail(enquiry.Email, confirmationSubject, confirmationBody);
+                    emailsSent &= SendEmail(enquiry.Email, confirmationSubject, confirmationBody);
 
-                    return Request.CreateResponse(HttpStatusCode.OK,
-                        "Enquiry inserted successfully and email notifications sent.");
+                    return Request.CreateResponse(HttpStatusCode.OK, emailsSent
+                        ? "Enquiry inserted successfully and email notifications sent."
+                        : "Enquiry inserted successfully, but email notifications failed.");
                 }
                 else
                 {
@@ -319,7 +324,7 @@ namespace IXVALIN.Controllers
             }
         }
 
-        private void SendEmail(string recipientEmail, string subject, string body)
+        private bool SendEmail(string recipientEmail, string subject, string body)
         {
             try
             {
@@ -333,15 +338,17 @@ namespace IXVALIN.Controllers
 
                     using (SmtpClient smtp = new SmtpClient("smtp.gmail.com", 587))
                     {
-                        smtp.Credentials = new System.Net.NetworkCredential("noreply@brightpath.example", "SMTP_PASSWORD_PLACEHOLDER");
+                        smtp.Credentials = new System.Net.NetworkCredential("noreply@brightpath.example", ConfigurationManager.AppSettings["BrightpathNoreplyMailPassword"]);
                         smtp.EnableSsl = true;
                         smtp.Send(mailMessage);
                     }
                 }
+                return true;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("Failed to send email: " + ex.Message);
+                return false;
             }
         }
 
@@ -697,7 +704,7 @@ namespace IXVALIN.Controllers
 
         [HttpPost]
         [Route("api/AddFeedback")]
-        public async Task<HttpResponseMessage> AddFeedback(string studentId, string name, string description, int star_count, System.Web.HttpPostedFileBase file, int courseid)
+        public async Task<HttpResponseMessage> AddFeedback(string studentId, string name, string description, int star_count, int courseid)
         {
             if (string.IsNullOrEmpty(studentId) || string.IsNullOrEmpty(name))
             {
@@ -712,6 +719,7 @@ namespace IXVALIN.Controllers
             }
 
             string imagePath = null;
+            System.Web.HttpPostedFile file = System.Web.HttpContext.Current.Request.Files["file"];
             if (file != null)
             {
                 var filename = Path.GetFileName(file.FileName);
@@ -1483,11 +1491,17 @@ namespace IXVALIN.Controllers
 
         [HttpPost]
         [Route("api/UpdatePasswordByStudentId")]
-        public HttpResponseMessage UpdatePasswordByStudentId(string studentId, string newPassword)
+        public HttpResponseMessage UpdatePasswordByStudentId(string studentId, string newPassword, int? verificationCode = null)
         {
             if (string.IsNullOrEmpty(studentId) || string.IsNullOrEmpty(newPassword))
             {
                 return Request.CreateResponse(HttpStatusCode.BadRequest, "Student ID and new password are required.");
+            }
+
+            int sentCode;
+            if (!verificationCodes.TryGetValue(studentId, out sentCode) || sentCode != verificationCode)
+            {
+                return Request.CreateResponse(HttpStatusCode.BadRequest, "Invalid verification code.");
             }
 
             try
@@ -1497,6 +1511,7 @@ namespace IXVALIN.Controllers
 
                 if (rowsAffected > 0)
                 {
+                    verificationCodes.TryRemove(studentId, out sentCode);
                     return Request.CreateResponse(HttpStatusCode.OK, "Password updated successfully.");
                 }
                 else
@@ -1536,8 +1551,9 @@ namespace IXVALIN.Controllers
                 }
 
                 SendVerificationEmail(email, verificationCode);
+                verificationCodes[email] = verificationCode;
 
-                return Request.CreateResponse(HttpStatusCode.OK, new { VerificationCode = verificationCode });
+                return Request.CreateResponse(HttpStatusCode.OK, "Verification code sent to your email.");
             }
             catch (Exception ex)
             {
@@ -1627,7 +1643,7 @@ namespace IXVALIN.Controllers
                 {
                     smtp.Credentials = new System.Net.NetworkCredential(
                         "noreply@brightpath.example",
-                        "SMTP_PASSWORD_PLACEHOLDER"
+                        ConfigurationManager.AppSettings["BrightpathNoreplyMailPassword"]
                     );
                     smtp.EnableSsl = true;
                     smtp.Send(mail);
@@ -2234,12 +2250,12 @@ namespace IXVALIN.Controllers
         </h2>
 
         <p style='font-size:16px;line-height:1.6;'>
-            Hi <strong>{model.FullName}</strong>,
+            Hi <strong>{WebUtility.HtmlEncode(model.FullName)}</strong>,
         </p>
 
         <p style='font-size:16px;line-height:1.6;'>
             Thank you for showing interest in our 
-            <strong style='color:#0d6efd;'>{model.TrainingName}</strong> program.
+            <strong style='color:#0d6efd;'>{WebUtility.HtmlEncode(model.TrainingName)}</strong> program.
         </p>
 
         <p style='font-size:16px;line-height:1.6;margin-bottom:25px;'>
@@ -2288,7 +2304,7 @@ namespace IXVALIN.Controllers
                         {
                             smtp.Credentials = new System.Net.NetworkCredential(
                                 "training@brightpath.example",
-                                "SMTP_PASSWORD_PLACEHOLDER"
+                                ConfigurationManager.AppSettings["BrightpathTrainingMailPassword"]
                             );
 
                             smtp.EnableSsl = true;
@@ -2299,8 +2315,7 @@ namespace IXVALIN.Controllers
                 }
                 catch (Exception mailEx)
                 {
-                    return Content(System.Net.HttpStatusCode.BadRequest,
-                                   new { status = false, message = mailEx.ToString() });
+                    Console.WriteLine("Failed to send email: " + mailEx.Message);
                 }
 
                 return Ok(new

@@ -327,8 +327,9 @@ namespace IXVALIN.Models
                 int result = db.ExecuteNonQuery("InsertTestResult", param);
                 return result > 0;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Console.WriteLine("Error while inserting test result: " + ex.Message);
                 return false;
             }
         }
@@ -351,8 +352,9 @@ namespace IXVALIN.Models
                 int result = db.ExecuteNonQuery("InsertAnswer", param);
                 return result > 0;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Console.WriteLine("Error while inserting answer: " + ex.Message);
                 return false;
             }
         }
@@ -555,14 +557,14 @@ namespace IXVALIN.Models
 
         <!-- Body -->
         <div class=""email-body"">
-            <p>Hello <strong>{request.Name}</strong>,</p>
+            <p>Hello <strong>{HttpUtility.HtmlEncode(request.Name)}</strong>,</p>
             <p>Thank you for registering with us. We are delighted to have you onboard!</p>
 
             <!-- Card -->
             <div class=""email-card"">
                 <h3 style=""margin: 0 0 10px;"">Your Login Details</h3>
                 <p><strong>Username:</strong> {studentLogin.StudentId}</p>
-                <p><strong>Password:</strong> {studentLogin.Password}</p>
+                <p><strong>Password:</strong> the one you chose when registering</p>
             </div>
 
             <p>Please keep your credentials safe and secure. If you have any questions, feel free to contact us.</p>
@@ -605,7 +607,7 @@ namespace IXVALIN.Models
 
                         using (SmtpClient smtp = new SmtpClient("smtp.gmail.com", 587))
                         {
-                            smtp.Credentials = new NetworkCredential("noreply@learning-portal.example", "SMTP_APP_PASSWORD");
+                            smtp.Credentials = new NetworkCredential("noreply@learning-portal.example", ConfigurationManager.AppSettings["SelrivelMailPassword"]);
                             smtp.EnableSsl = true;
                             smtp.Send(mail);
                         }
