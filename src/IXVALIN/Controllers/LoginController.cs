@@ -14,7 +14,6 @@ using System.Web.Http;
 using IXVALIN.Models;
 using Newtonsoft.Json;
 using System.Web.Hosting;
-using VALVIBEX.Models;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -523,7 +522,6 @@ namespace IXVALIN.Controllers
                 return Request.CreateResponse(HttpStatusCode.BadRequest, "Invalid BatchId.");
             }
 
-            DBLayer dbLayer = new DBLayer();
             var practiceTasks = data.GetPracticeTasksByBatchId(batchId);
 
             if (practiceTasks == null || practiceTasks.Count == 0)
@@ -543,7 +541,6 @@ namespace IXVALIN.Controllers
                 return Request.CreateResponse(HttpStatusCode.BadRequest, "Invalid parameters.");
             }
 
-            DBLayer dbLayer = new DBLayer();
             var taskResult = data.GetTaskResultByStudentAndTask(studentId, taskId);
 
             if (taskResult == null)
@@ -578,7 +575,6 @@ namespace IXVALIN.Controllers
                     LastLogin = DateTime.Now,
                     Status = 1
                 };
-                DBLayer dbLayer = new DBLayer();
                 int result = data.RegisterStudent(request, loginModel);
 
                 if (result > 0)
@@ -606,7 +602,6 @@ namespace IXVALIN.Controllers
 
             try
             {
-                DBLayer dbLayer = new DBLayer();
                 var eventDetails = data.GetEventBySecretKey(secretKey);
 
                 if (eventDetails == null)
@@ -740,7 +735,6 @@ namespace IXVALIN.Controllers
                 Status = "1",
                 CourseID = courseid
             };
-            DBLayer dbLayer = new DBLayer();
             bool isInserted = data.InsertFeedback(feedbackModel);
 
             if (isInserted)
@@ -784,7 +778,6 @@ namespace IXVALIN.Controllers
                     return Request.CreateResponse(HttpStatusCode.BadRequest, "Invalid TestID or StudentID.");
                 }
 
-                DBLayer dbLayer = new DBLayer();
 
                 var questions = data.GetQuestionsByTestIdSol(testId);
                 var answers = data.GetAnswersByTestAndStudent(testId, studentId);
@@ -1506,7 +1499,6 @@ namespace IXVALIN.Controllers
 
             try
             {
-                DBLayer dbLayer = new DBLayer();
                 int rowsAffected = data.UpdatePasswordByStudentId(studentId, newPassword);
 
                 if (rowsAffected > 0)
@@ -1535,7 +1527,6 @@ namespace IXVALIN.Controllers
 
             try
             {
-                DBLayer dbLayer = new DBLayer();
                 var emailExists = data.CheckIfEmailExists(email);
                 if (!emailExists)
                 {
@@ -1661,7 +1652,6 @@ namespace IXVALIN.Controllers
 
             try
             {
-                DBLayer dbLayer = new DBLayer();
                 var courseIds = data.GetCourseIdsByEmail(email);
 
                 if (courseIds != null && courseIds.Count > 0)
