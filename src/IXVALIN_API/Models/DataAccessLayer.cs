@@ -93,7 +93,7 @@ namespace IXVALIN.Models
             SqlParameter[] param = new SqlParameter[]
            {
                 new SqlParameter("@Catid",catid ?? (object)DBNull.Value),
-                new SqlParameter("@Batchid",(object)batchid)
+                new SqlParameter("@Batchid",batchid)
            };
 
             DataTable dt = db.ExecuteSelect("sp_GetBatchTestSubCategory", param);
@@ -105,8 +105,8 @@ namespace IXVALIN.Models
             SqlParameter[] param = new SqlParameter[]
            {
                 new SqlParameter("@Catid",catid ?? (object)DBNull.Value),
-                new SqlParameter("@Batchid",(object)batchid),
-                 new SqlParameter("@Subcatid",(object)subcatid),
+                new SqlParameter("@Batchid",batchid),
+                 new SqlParameter("@Subcatid",subcatid),
            };
 
             DataTable dt = db.ExecuteSelect("sp_GetTestsForBatchSubCategory", param);
