@@ -2149,7 +2149,7 @@ namespace IXVALIN.Controllers
                 //-------------------------------
                 string civilPdf = "CIVIL_PDF_FILE_ID";   // Civil
                 string ecPdf = "EC_PDF_FILE_ID";   // EC-EE
-                string ecEeeEpdf = "EC_EE_PDF_FILE_ID";   // EC-EE
+                string ecEePdf = "EC_EE_PDF_FILE_ID";   // EC-EE
                 string itPdf = "IT_PDF_FILE_ID";   // IT
                 string csPdf = "CS_PDF_FILE_ID";   // CS
                                                                       //-------------------------------
@@ -2179,7 +2179,7 @@ namespace IXVALIN.Controllers
                     case "ee":
                     case "electrical":
                     case "summer-training-ec-ee":
-                        pdfLinks.Add(string.Format(trainingPdf, ecEeeEpdf));
+                        pdfLinks.Add(string.Format(trainingPdf, ecEePdf));
                         break;
 
                     default:
