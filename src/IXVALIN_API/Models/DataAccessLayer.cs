@@ -1870,7 +1870,6 @@ public List<FreeNotification> GetFreeActiveNotifications()
             return courseIds;
         }
 
-        // DataAccessLayer.cs
         public DataTable GetAllProducts()
         {
             string query = "SELECT * FROM tbl_product";
